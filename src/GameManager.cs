@@ -331,6 +331,8 @@ public class GameManager : MonoBehaviour
   
     void OnApplicationPause(bool flag)
     {
+        if (flag && CurrentGameState == GamePlayState.running)
+            PuaseGame();
     }
     #endregion
 }

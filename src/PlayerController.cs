@@ -261,6 +261,7 @@ public class PlayerController : MonoBehaviour {
 		transform.parent = parent.transform;
 		PlayAudio(dead);
 		GameManager.CurrentGameState = GamePlayState.idle;
+		Invoke("LoadGameOverScreen", deadInterval);
 	}
 
 	void LoadGameOverScreen ()
