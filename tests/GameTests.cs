@@ -265,6 +265,36 @@ public class GameTests
     }
 
     [Fact]
+    public void CompletingALowerTrackUnlocksNothingAndTrack9HasNoEnd()
+    {
+        Boot();
+        GameManager.LevelCleared = 2;
+        Click("Play");
+        Engine.Run(1);
+        Click("Play");
+        Engine.Run(2);
+        GameObject.Find("Base").SetActive(false);
+        RunUntil(() => Shows("Track Complete!"));
+        Assert.Equal(2, PlayerPrefs.GetInt("LevelCleared"));
+        Assert.True(Shows("Replay") && !Shows("Next Track"));
+
+        GameManager.LevelCleared = 9;
+        Click("Main Menu");
+        Engine.Run(3);
+        Click("Play");
+        Engine.Run(1);
+        for (int i = 0; i < 8; i++)
+            Click("", 1);
+        Click("Play");
+        Engine.Run(2);
+        Assert.Equal(9, GameManager.CurrentLevel.LevelID);
+        GameObject.Find("Base").SetActive(false);
+        RunUntil(() => GameManager.CurrentRun > 314);
+        Assert.Equal(GamePlayState.running, GameManager.CurrentGameState);
+        Assert.False(Shows("Track Complete!"));
+    }
+
+    [Fact]
     public void PauseFreezesTheRunAndItsOverlayReplaysOrLeaves()
     {
         StartTrack();
