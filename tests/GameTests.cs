@@ -267,12 +267,8 @@ public class GameTests
     [Fact]
     public void CompletingALowerTrackUnlocksNothingAndTrack9HasNoEnd()
     {
-        Boot();
+        StartTrack();
         GameManager.LevelCleared = 2;
-        Click("Play");
-        Engine.Run(1);
-        Click("Play");
-        Engine.Run(2);
         GameObject.Find("Base").SetActive(false);
         RunUntil(() => Shows("Track Complete!"));
         Assert.Equal(2, PlayerPrefs.GetInt("LevelCleared"));
