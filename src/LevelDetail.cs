@@ -21,7 +21,7 @@ public class LevelDetail : MonoBehaviour {
 	{
 		LevelDetail level = new LevelDetail();
 		level.LevelID = LevelID+1;
-		level.LevelName = "Track "+LevelID.ToString();
+		level.LevelName = "Track "+level.LevelID.ToString();
 		level.speed = speed +1f;
 		level.isLevelLocked = false;
 		// powerTime drops by 0.5 per track, kept within 2 to 5; for example 4 becomes 3.5, and 2.2

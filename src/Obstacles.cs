@@ -40,15 +40,13 @@ public class Obstacles : MonoBehaviour
         if(IsMovable && GameManager.CurrentGameState == GamePlayState.running )
         {
             transform.Translate(Vector3.right * speed * Time.deltaTime * Time.timeScale);
-            // The halt window is 0.1 units wide, so a frame step longer than that can skip the
-            // stop.
-            if (-2.7f < transform.position.x && transform.position.x < -2.6f)
+            // The first frame past -2.7 halts the guard, however long its step.
+            if (-2.7f < transform.position.x)
             {
-                if (transform.position.x < -2.6f && !firstHault)
+                if (!firstHault)
                 {
                     Vector3 pos = transform.position;
-                    // Snaps to a fixed spot inside the window so the guard always halts at the
-                    // same x.
+                    // Snaps to a fixed spot so the guard always halts at the same x.
                     pos.x = -2.62f;
                     transform.position = pos;
 

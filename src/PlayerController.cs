@@ -110,12 +110,14 @@ public class PlayerController : MonoBehaviour {
 	/// </summary>
 	void HangingOff(){
 		anim.SetBool("Hanging",false);
+		isHanged = false;
 		state = PlayerState.inAir;
 		PlayAudio(jump);
 	}
 
 	void RiddingOff(){
 		anim.SetBool("Ridding",false);
+		isRidded = false;
 		state = PlayerState.inAir;
 	}
 
@@ -185,6 +187,7 @@ public class PlayerController : MonoBehaviour {
 					{
 						CancelInvoke("RiddingOff");
 						anim.SetBool("Ridding",false);
+						isRidded = false;
 						state = PlayerState.jumping;
 						PlayAudio(jump);
 					}
@@ -203,12 +206,14 @@ public class PlayerController : MonoBehaviour {
 						state = PlayerState.inAir;
 						CancelInvoke ("HangingOff");
 						anim.SetBool("Hanging",false);
+						isHanged = false;
 						PlayAudio(jump);
 					}
 					else  if(state == PlayerState.riding)
 					{
 						CancelInvoke("RiddingOff");
 						anim.SetBool("Ridding",false);
+						isRidded = false;
 						state = PlayerState.jumping;
 						PlayAudio(jump);
 					}
@@ -289,6 +294,7 @@ public class PlayerController : MonoBehaviour {
 			CancelInvoke ("RiddingOff");
 			anim.SetBool ("Hanging", false);
             anim.SetBool("Ridding", false);
+            isHanged = isRidded = false;
 		
             state = PlayerState.inAir;
 		}

@@ -90,9 +90,9 @@ namespace UnityEngine
         public static float timeScale = 1;
 
         /// <summary>
-        /// Frames run at 60 a second of scaled time.
+        /// Frames run at Engine.FrameRate a second of scaled time.
         /// </summary>
-        public static float deltaTime => timeScale / 60f;
+        public static float deltaTime => timeScale / Engine.FrameRate;
     }
 
     public static class Screen

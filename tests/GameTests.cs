@@ -226,8 +226,11 @@ public class GameTests
     public void TheGuardCarriesTheRunnerForThePowerTimeThenDropsIt()
     {
         StartTrack();
+        // At 30 frames a second the guard steps 0.13 a frame, past the 0.1 wide halt window.
+        Engine.FrameRate = 30;
         GameObject.Find("Base").SetActive(false);
         RunUntil(() => GameObject.Find("Guard")?.transform.position.x == -2.62f);
+        Engine.FrameRate = 60;
         Assert.Contains("sound: Guard plays guard", output.ToString());
 
         Transform runner = GameObject.Find("Player").transform;
