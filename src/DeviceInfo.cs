@@ -11,7 +11,7 @@ public class DeviceInfo : MonoBehaviour {
 
 	void Start () {
         deviceType = SystemInfo.deviceType.ToString();
-        deviceModel = SystemInfo.deviceModel.ToString();
+        deviceModel = SystemInfo.deviceModel;
         screenMidPoint = new Vector2(Screen.width / 2, Screen.height / 2);
         // Scale factors from the 800x480 design resolution; on a 1600x960 screen both are 2. Set
         // in Start, so they are zero until this runs.

@@ -157,9 +157,8 @@ public class GameManager : MonoBehaviour
 
     public void CreateProfile()
     {
-        bool soundMusicState = true;
-        SoundFlag = soundMusicState;
-        MusicFlag = soundMusicState;
+        SoundFlag = true;
+        MusicFlag = true;
 
         BestRun = 0;
         // Levels count from 1, so a new profile starts with the first level cleared.
