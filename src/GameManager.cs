@@ -187,8 +187,7 @@ public class GameManager : MonoBehaviour
         // Assigned here so the static properties work before Start; DontDestroyOnLoad keeps this
         // one object across the menu and level loads.
         _instance = this;
-        // -1 keeps the screen from dimming while playing.
-        Screen.sleepTimeout = -1;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
         GameObject.DontDestroyOnLoad(gameObject);
         Application.targetFrameRate = 60;
     }

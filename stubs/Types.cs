@@ -102,6 +102,11 @@ namespace UnityEngine
         public static int height => 480;
     }
 
+    public static class SleepTimeout
+    {
+        public const int NeverSleep = -1;
+    }
+
     public enum DeviceType
     {
         Desktop
