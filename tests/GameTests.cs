@@ -6,7 +6,7 @@ using Xunit;
 using State = PlayerController.PlayerState;
 
 /// <summary>
-/// One test a job of shared/JOBS.md, each through the scenes that the start builds, driven as the start
+/// One test for each job the game offers, each through the scenes that the start builds, driven as the start
 /// drives them.
 /// </summary>
 public class GameTests
