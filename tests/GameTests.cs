@@ -6,7 +6,7 @@ using Xunit;
 using State = PlayerController.PlayerState;
 
 /// <summary>
-/// One test for each job the game offers, each through the scenes that the start builds, driven as the start
+/// One test for each job the game offers, through the scenes that the start builds, driven as the start
 /// drives them.
 /// </summary>
 public class GameTests
@@ -226,7 +226,7 @@ public class GameTests
     public void TheGuardCarriesTheRunnerForThePowerTimeThenDropsIt()
     {
         StartTrack();
-        // At 30 frames a second the guard steps 0.13 a frame, past the 0.1 wide halt window.
+        // At 30 frames a second the guard steps 0.13 a frame, and it must still halt at -2.62.
         Engine.FrameRate = 30;
         GameObject.Find("Base").SetActive(false);
         RunUntil(() => GameObject.Find("Guard")?.transform.position.x == -2.62f);
